@@ -399,8 +399,11 @@ namespace TTMyKeyboard
 						this.Location = pt;
 						this.WindowState = (FormWindowState)Convert.ToInt16(key3.GetValue("m", this.WindowState));
 						m_bAutoUpdate = Convert.ToBoolean(Convert.ToInt16(key3.GetValue("autoupdate", false)));
+						key3.Close();
 					}
+					key2.Close();
 				}
+				key1.Close();
 			}
 		}
 
@@ -432,8 +435,11 @@ namespace TTMyKeyboard
 						key3.SetValue("m", Convert.ToInt16(this.WindowState));
 						key3.SetValue("v", Convert.ToInt16(this.Visible));
 						key3.SetValue("autoupdate", Convert.ToInt16(m_bAutoUpdate));
+						key3.Close();
 					}
+					key2.Close();
 				}
+				key1.Close();
 			}
 		}
 
@@ -568,6 +574,7 @@ namespace TTMyKeyboard
 				{
 					if (bArr != null) key.SetValue("Scancode Map", bArr);
 					else key.DeleteValue("Scancode Map", false);
+					key.Close();
 				}
 				else
 				{
