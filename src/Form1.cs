@@ -395,8 +395,7 @@ namespace TTMyKeyboard
 						m_KeyboardHook.m_Numblock = (KeyboardHook.NUMBLOCK)Convert.ToInt16(key3.GetValue("numblock", KeyboardHook.NUMBLOCK.Normal));
 						SetButtons();
 						this.Visible = Convert.ToBoolean(Convert.ToInt16(key3.GetValue("v", 1)));
-						Point pt = new Point(); pt.X = Convert.ToInt16(key3.GetValue("x", this.DesktopLocation.X)); pt.Y = Convert.ToInt16(key3.GetValue("y", this.DesktopLocation.Y));
-						this.Location = pt;
+						this.Location = new Point(Convert.ToInt16(key3.GetValue("x", this.DesktopLocation.X)), Convert.ToInt16(key3.GetValue("y", this.DesktopLocation.Y)));
 						this.WindowState = (FormWindowState)Convert.ToInt16(key3.GetValue("m", this.WindowState));
 						m_bAutoUpdate = Convert.ToBoolean(Convert.ToInt16(key3.GetValue("autoupdate", false)));
 						key3.Close();
@@ -424,8 +423,7 @@ namespace TTMyKeyboard
 					{
 						key3.SetValue("capslocked", Convert.ToInt16(m_KeyboardHook.m_Capslock));
 						key3.SetValue("numblock", Convert.ToInt16(m_KeyboardHook.m_Numblock));
-						Rectangle rect; Point pt = this.Location;
-						rect = new Rectangle(pt.X, this.Location.Y, this.Size.Width, this.Size.Height);
+						Rectangle rect = new Rectangle(this.Location, this.Size);
 						// When the window is minimized or maximized, the restore position is saved
 						// rather than the current bounds.
 						if (this.WindowState != FormWindowState.Normal)
