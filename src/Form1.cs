@@ -479,17 +479,17 @@ namespace TTMyKeyboard
 			List<UInt16> scancodeMap = new List<UInt16>();
 
 			// Version (4 Byte) - always 0
-			scancodeMap.Add( (UInt16) 0 );
-			scancodeMap.Add( (UInt16) 0 );
+			scancodeMap.Add( 0 );
+			scancodeMap.Add( 0 );
 			// Flags (4 Byte) - always 0
-			scancodeMap.Add( (UInt16) 0 );
-			scancodeMap.Add( (UInt16) 0 );
+			scancodeMap.Add( 0 );
+			scancodeMap.Add( 0 );
 
 			// Anzahl der Einträge inklusive dieses und des abschkießenden 0 Eintrages
-			scancodeMap.Add( (UInt16) 0 );
+			scancodeMap.Add( 0 );
 			// Placeholder for the count. A map with no changes is only the header plus the zero
 			// entry, and this value is recalculated below.
-			scancodeMap.Add( (UInt16) 2 ); // minimum, wird am ende wieder überschrieben
+			scancodeMap.Add( 2 ); // minimum, wird am ende wieder überschrieben
 
 			// Anpassungen
 			if (m_KeyboardHook.m_Capslock == KeyboardHook.CAPSLOCK.Shift)
@@ -504,7 +504,7 @@ namespace TTMyKeyboard
 			{
 				// Zero as the new code means the key sends nothing.
 				scancodeMap.Add( (UInt16) KeyboardHook.MapVirtualKey(KeyboardHook.VK_CAPITAL) ); // caps = 0
-				scancodeMap.Add( (UInt16) 0 );
+				scancodeMap.Add( 0 );
 			}
 			// The swap must be listed in both directions: 1 to 7 and 7 to 1, and the same for 2/8
 			// and 3/9. One direction alone would leave two keys typing the same digit while the
@@ -531,8 +531,8 @@ namespace TTMyKeyboard
 			}
 
 			// Abschlußzeichen
-			scancodeMap.Add( (UInt16) 0 );
-			scancodeMap.Add( (UInt16) 0 );
+			scancodeMap.Add( 0 );
+			scancodeMap.Add( 0 );
 
 			// Entries plus the closing zero entry, with the six header words left out: Caps as
 			// Shift alone gives (10 - 6) / 2 = 2. Index 5 must hold the value because the packing
